@@ -1,5 +1,5 @@
 namespace HanumanInstitute.Player432Hz.Views {
-    using Avalonia.Markup.Xaml;
+    using global::Avalonia.Markup.Xaml;
     using HanumanInstitute.Avalonia;
     using HanumanInstitute.Player432Hz.ViewModels;
     

@@ -1,0 +1,28 @@
+// Stand-in for FluentAvalonia's SymbolIcon and Symbol (FluentAvaloniaUI is served only for Avalonia 12):
+// draws a text glyph for its symbol.
+using Avalonia.Controls;
+
+namespace FluentAvalonia.UI.Controls;
+
+/// <summary>The symbols the views use.</summary>
+public enum Symbol { Add, Remove, Setting, Checkmark }
+
+/// <summary>Shows a symbol as a glyph, with the text's FontSize and Foreground.</summary>
+public class SymbolIcon : TextBlock
+{
+    private Symbol _symbol;
+
+    /// <summary>Initializes a new instance of the <see cref="SymbolIcon"/> class.</summary>
+    public SymbolIcon() => HorizontalAlignment = Avalonia.Layout.HorizontalAlignment.Center;
+
+    /// <summary>The symbol to draw.</summary>
+    public Symbol Symbol
+    {
+        get => _symbol;
+        set
+        {
+            _symbol = value;
+            Text = value switch { Symbol.Add => "+", Symbol.Remove => "−", Symbol.Setting => "⚙", _ => "✓" };
+        }
+    }
+}
