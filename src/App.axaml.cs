@@ -9,13 +9,11 @@ using HanumanInstitute.Player432Hz.Views;
 
 namespace HanumanInstitute.Player432Hz;
 
-/// <summary>The application: opens the main window and hands it the dialogs and the folder picker.</summary>
+/// <summary>Opens the main window; hands it the dialogs and folder picker.</summary>
 public class App : Application
 {
-    /// <inheritdoc />
     public override void Initialize() => AvaloniaXamlLoader.Load(this);
 
-    /// <inheritdoc />
     public override void OnFrameworkInitializationCompleted()
     {
         if (ApplicationLifetime is IClassicDesktopStyleApplicationLifetime desktop)

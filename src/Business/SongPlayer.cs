@@ -4,7 +4,7 @@ using HanumanInstitute.Player432Hz.Models;
 
 namespace HanumanInstitute.Player432Hz.Business;
 
-/// <summary>Plays a list of files one after another, shifting their pitch.</summary>
+/// <summary>Plays a list of files, shifting their pitch to Settings.PitchTo.</summary>
 public partial class SongPlayer(AppSettings settings) : ObservableObject
 {
     private List<MusicFile> _files = [];
@@ -14,12 +14,12 @@ public partial class SongPlayer(AppSettings settings) : ObservableObject
     [ObservableProperty] private string? _title;
     [ObservableProperty] private double _pitch = 1;
     [ObservableProperty] private double _pitchError;
+    /// <summary>The playing file's source pitch in Hz.</summary>
     [ObservableProperty] private double _sourcePitch;
 
-    /// <summary>The settings the player plays with.</summary>
     public AppSettings Settings => settings;
 
-    /// <summary>Plays a list of files from a file, or with none, from the first (a random one with shuffle).</summary>
+    /// <summary>Plays from start, or the first file (a random one with shuffle).</summary>
     public void Play(IEnumerable<MusicFile> files, MusicFile? start)
     {
         _files = files.ToList();
@@ -28,16 +28,15 @@ public partial class SongPlayer(AppSettings settings) : ObservableObject
         Load();
     }
 
-    /// <summary>Plays the next file, in order, or another at random with shuffle.</summary>
+    /// <summary>Plays the next file, or a random other one with shuffle.</summary>
     public void PlayNext()
     {
         if (_files.Count == 0) { return; }
-        var step = settings.IsShuffleActive && _files.Count > 1 ? Random.Shared.Next(1, _files.Count) : 1;
-        _index = (_index + step) % _files.Count;
+        _index = (_index + (settings.IsShuffleActive ? Random.Shared.Next(1, Math.Max(2, _files.Count)) : 1)) % _files.Count;
         Load();
     }
 
-    /// <summary>Works out the playing file's source pitch and the ratio that shifts it to PitchTo.</summary>
+    /// <summary>Works out the playing file's source pitch and the ratio.</summary>
     public void UpdatePitch()
     {
         if (CurrentFile == null) { return; }

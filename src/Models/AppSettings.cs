@@ -7,8 +7,7 @@ namespace HanumanInstitute.Player432Hz.Models;
 /// <summary>The program's settings, saved as JSON in the user's config folder.</summary>
 public partial class AppSettings : ObservableObject
 {
-    /// <summary>Where the settings file lives.</summary>
-    public static string FilePath => Path.Combine(
+    private static string FilePath => Path.Combine(
         Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Player432Hz", "settings.json");
 
     [ObservableProperty] private double _width = 640;
@@ -25,31 +24,18 @@ public partial class AppSettings : ObservableObject
     [ObservableProperty] private bool _roundPitch;
     [ObservableProperty] private bool _skipTempo;
     [ObservableProperty] private int _outputSampleRate;
-
-    /// <summary>The theme: Light or Dark.</summary>
-    public string Theme { get; set; } = "Light";
-    /// <summary>How often to check for updates.</summary>
-    public UpdateInterval CheckForUpdates { get; set; } = UpdateInterval.Weekly;
-    /// <summary>When updates were last checked.</summary>
-    public DateTime LastUpdateCheck { get; set; }
-    /// <summary>The address of the release feed, which holds the newest version.</summary>
-    public string UpdateFeedUrl { get; set; } = "https://player432hz.example/releases/version.txt";
-    /// <summary>Whether the About window opens at start.</summary>
-    public bool ShowAtStartup { get; set; } = true;
-    /// <summary>The playlists.</summary>
-    public List<PlaylistItem> Playlists { get; set; } = [];
+    [ObservableProperty] private string _theme = "Light";
+    [ObservableProperty] private UpdateInterval _checkForUpdates = UpdateInterval.Weekly;
+    [ObservableProperty] private DateTime _lastUpdateCheck;
+    [ObservableProperty] private string _updateFeedUrl = "https://player432hz.example/releases/version.txt";
+    [ObservableProperty] private bool _showAtStartup = true;
+    [ObservableProperty] private List<PlaylistItem> _playlists = [];
 
     /// <summary>Reads the settings file; a missing or unreadable file gives the defaults.</summary>
     public static AppSettings Load()
     {
-        try
-        {
-            return JsonSerializer.Deserialize<AppSettings>(File.ReadAllText(FilePath)) ?? new();
-        }
-        catch (Exception)
-        {
-            return new();
-        }
+        try { return JsonSerializer.Deserialize<AppSettings>(File.ReadAllText(FilePath)) ?? new(); }
+        catch (Exception) { return new(); }
     }
 
     /// <summary>Writes the settings file.</summary>

@@ -1,9 +1,8 @@
 namespace HanumanInstitute.Player432Hz.Models;
 
-/// <summary>An audio file of a playlist.</summary>
-/// <param name="FilePath">The file's full path.</param>
+/// <summary>An audio file, by its full path.</summary>
 public record MusicFile(string FilePath)
 {
-    /// <summary>What the list shows: the file's name.</summary>
+    /// <summary>The file's name, which the list shows.</summary>
     public string Title => Path.GetFileName(FilePath);
 }

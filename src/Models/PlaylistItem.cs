@@ -1,10 +1,8 @@
 namespace HanumanInstitute.Player432Hz.Models;
 
-/// <summary>A playlist as the settings keep it.</summary>
+/// <summary>A playlist as the settings keep it: its name and its folders.</summary>
 public class PlaylistItem
 {
-    /// <summary>The playlist's name.</summary>
     public string Name { get; set; } = "";
-    /// <summary>The folders whose audio files it plays.</summary>
     public List<string> Folders { get; set; } = [];
 }

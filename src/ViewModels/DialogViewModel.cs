@@ -8,6 +8,5 @@ public abstract class DialogViewModel : ObservableObject
     /// <summary>Asks the window to close.</summary>
     public event Action? RequestClose;
 
-    /// <summary>Closes the window.</summary>
     protected void Close() => RequestClose?.Invoke();
 }

@@ -9,15 +9,12 @@ namespace HanumanInstitute.Player432Hz.ViewModels;
 /// <summary>The audio files in the selected playlist's folders.</summary>
 public partial class FilesListViewModel(SongPlayer player) : ObservableObject
 {
-    private static readonly HashSet<string> AudioExtensions = new(StringComparer.OrdinalIgnoreCase)
-        { ".mp3", ".wav", ".flac", ".ogg", ".oga", ".opus", ".m4a", ".aac", ".wma", ".aif", ".aiff" };
-
+    private static readonly string[] AudioExtensions = [".mp3", ".wav", ".flac", ".ogg", ".m4a", ".aac", ".wma"];
     private PlaylistViewModel? _playlist;
 
-    /// <summary>The files.</summary>
     public SelectableList<MusicFile> Files { get; } = new([]);
 
-    /// <summary>The playlist whose files are listed.</summary>
+    /// <summary>The playlist listed; the list follows its folders.</summary>
     public PlaylistViewModel? Playlist
     {
         get => _playlist;
@@ -27,19 +24,17 @@ public partial class FilesListViewModel(SongPlayer player) : ObservableObject
             if (_playlist != null) { _playlist.Folders.CollectionChanged -= OnFoldersChanged; }
             _playlist = value;
             if (value != null) { value.Folders.CollectionChanged += OnFoldersChanged; }
-            Refresh();
+            OnFoldersChanged(null, null);
         }
     }
 
-    private void OnFoldersChanged(object? sender, NotifyCollectionChangedEventArgs e) => Refresh();
-
-    private void Refresh()
+    private void OnFoldersChanged(object? sender, NotifyCollectionChangedEventArgs? e)
     {
         Files.Clear();
         foreach (var folder in _playlist?.Folders.Where(Directory.Exists) ?? [])
         {
-            foreach (var file in Directory.EnumerateFiles(folder, "*", SearchOption.AllDirectories)
-                .Where(f => AudioExtensions.Contains(Path.GetExtension(f))).Order())
+            foreach (var file in Directory.EnumerateFiles(folder, "*", SearchOption.AllDirectories).Order()
+                .Where(f => AudioExtensions.Contains(Path.GetExtension(f).ToLowerInvariant())))
             {
                 Files.Add(new MusicFile(file));
             }

@@ -6,7 +6,7 @@ using HanumanInstitute.Player432Hz.Models;
 
 namespace HanumanInstitute.Player432Hz.ViewModels;
 
-/// <summary>The main window: the playlists, and what opens the other windows.</summary>
+/// <summary>The main window: the playlists and the other windows.</summary>
 public partial class MainViewModel : ObservableObject
 {
     private readonly SongPlayer _player;
@@ -14,7 +14,6 @@ public partial class MainViewModel : ObservableObject
     private readonly SettingsViewModel _settingsDialog;
     private readonly AboutViewModel _about;
 
-    /// <summary>Initializes a new instance of the <see cref="MainViewModel"/> class.</summary>
     public MainViewModel(AppSettings settings, SongPlayer player, FilesListViewModel filesList,
         SettingsViewModel settingsDialog, AboutViewModel about)
     {
@@ -33,19 +32,17 @@ public partial class MainViewModel : ObservableObject
         Playlists.CurrentItem = Playlists.FirstOrDefault();
     }
 
-    /// <summary>The settings.</summary>
     public AppSettings Settings { get; }
 
-    /// <summary>The playlists.</summary>
     public SelectableList<PlaylistViewModel> Playlists { get; }
 
-    /// <summary>The sponsorship line shown while the program is unlicensed.</summary>
-    public string AppSponsorship => "432Hz Player is free to use: a licence, from the Information window, removes this line.";
+    /// <summary>The sponsorship line shown while unlicensed.</summary>
+    public string AppSponsorship => "Sponsored: a licence removes this line.";
 
     /// <summary>Asks for a folder; null when cancelled.</summary>
     public Func<Task<string?>>? PickFolder { get; set; }
 
-    /// <summary>Shows the window of a view model over the main window until it closes.</summary>
+    /// <summary>Shows a dialog over the main window.</summary>
     public Func<DialogViewModel, Task>? ShowDialog { get; set; }
 
     private Task<string?> PickFolderAsync() => PickFolder?.Invoke() ?? Task.FromResult<string?>(null);
@@ -53,9 +50,8 @@ public partial class MainViewModel : ObservableObject
     [RelayCommand]
     private void AddPlaylist()
     {
-        var playlist = new PlaylistViewModel(new PlaylistItem { Name = "New Playlist" }, PickFolderAsync);
-        Playlists.Add(playlist);
-        Playlists.CurrentItem = playlist;
+        Playlists.Add(new PlaylistViewModel(new PlaylistItem { Name = "New Playlist" }, PickFolderAsync));
+        Playlists.CurrentItem = Playlists[^1];
     }
 
     [RelayCommand(CanExecute = nameof(CanDeletePlaylist))]

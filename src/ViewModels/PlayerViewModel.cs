@@ -7,7 +7,6 @@ namespace HanumanInstitute.Player432Hz.ViewModels;
 /// <summary>The player bar.</summary>
 public partial class PlayerViewModel(SongPlayer songPlayer) : ObservableObject
 {
-    /// <summary>The song player the bar plays.</summary>
     public SongPlayer SongPlayer => songPlayer;
 
     [RelayCommand]

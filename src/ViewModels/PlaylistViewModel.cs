@@ -5,14 +5,11 @@ using HanumanInstitute.Player432Hz.Models;
 
 namespace HanumanInstitute.Player432Hz.ViewModels;
 
-/// <summary>A playlist: its name and its folders.</summary>
+/// <summary>A playlist, kept in the settings' <see cref="PlaylistItem"/>.</summary>
 public partial class PlaylistViewModel : ObservableObject
 {
     private readonly Func<Task<string?>> _pickFolder;
 
-    /// <summary>Initializes a new instance of the <see cref="PlaylistViewModel"/> class.</summary>
-    /// <param name="model">The playlist as the settings keep it.</param>
-    /// <param name="pickFolder">Asks for a folder; null when cancelled.</param>
     public PlaylistViewModel(PlaylistItem model, Func<Task<string?>> pickFolder)
     {
         Model = model;
@@ -22,17 +19,14 @@ public partial class PlaylistViewModel : ObservableObject
         ((INotifyPropertyChanged)Folders).PropertyChanged += (_, _) => RemoveFolderCommand.NotifyCanExecuteChanged();
     }
 
-    /// <summary>The playlist as the settings keep it.</summary>
     public PlaylistItem Model { get; }
 
-    /// <summary>The playlist's name.</summary>
     public string ItemName
     {
         get => Model.Name;
         set => SetProperty(Model.Name, value, Model, (m, v) => m.Name = v);
     }
 
-    /// <summary>The folders whose audio files it plays.</summary>
     public SelectableList<string> Folders { get; }
 
     [RelayCommand]

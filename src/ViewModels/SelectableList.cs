@@ -4,36 +4,29 @@ using System.ComponentModel;
 namespace HanumanInstitute.Player432Hz.ViewModels;
 
 /// <summary>A list of items with the one selected.</summary>
-public class SelectableList<T> : ObservableCollection<T>
+public class SelectableList<T>(IEnumerable<T> items) : ObservableCollection<T>(items)
 {
     private T? _currentItem;
 
-    /// <summary>Initializes a new instance of the <see cref="SelectableList{T}"/> class.</summary>
-    public SelectableList(IEnumerable<T> items) : base(items) { }
-
-    /// <summary>The items.</summary>
     public SelectableList<T> Source => this;
 
-    /// <summary>The selected item.</summary>
+    /// <summary>The selected item; an item removed is no longer selected.</summary>
     public T? CurrentItem
     {
         get => _currentItem;
         set
         {
-            if (EqualityComparer<T>.Default.Equals(_currentItem, value)) { return; }
             _currentItem = value;
             OnPropertyChanged(new PropertyChangedEventArgs(nameof(CurrentItem)));
         }
     }
 
-    /// <inheritdoc />
     protected override void RemoveItem(int index)
     {
-        if (EqualityComparer<T>.Default.Equals(this[index], _currentItem)) { CurrentItem = default; }
+        if (Equals(this[index], _currentItem)) { CurrentItem = default; }
         base.RemoveItem(index);
     }
 
-    /// <inheritdoc />
     protected override void ClearItems()
     {
         CurrentItem = default;

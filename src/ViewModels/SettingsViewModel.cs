@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Text.Json;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
@@ -7,29 +6,22 @@ using HanumanInstitute.Player432Hz.Models;
 
 namespace HanumanInstitute.Player432Hz.ViewModels;
 
-/// <summary>The Settings window: edits a copy of the settings until they are applied.</summary>
-/// <param name="live">The settings the program runs with.</param>
-/// <param name="playback">The song player the player bar plays.</param>
+/// <summary>The Settings window: edits a copy of the live settings until it is applied.</summary>
 public partial class SettingsViewModel(AppSettings live, SongPlayer playback) : DialogViewModel
 {
     [ObservableProperty] private AppSettings _settings = new();
 
-    /// <summary>The song player the player bar plays.</summary>
     public SongPlayer Playback => playback;
 
-    /// <summary>The themes.</summary>
     public SelectableList<string> ThemeList { get; } = new(["Light", "Dark"]);
 
-    /// <summary>How often to check for updates.</summary>
     public SelectableList<UpdateInterval> CheckForUpdateList { get; } = new(Enum.GetValues<UpdateInterval>());
 
-    /// <summary>The output sample rates.</summary>
-    public SelectableList<string> OutputSampleRateList { get; } = new(["Auto", "44100", "48000", "88200", "96000"]);
+    public SelectableList<string> OutputSampleRateList { get; } = new(["Auto", "44100", "48000", "96000"]);
 
-    /// <summary>Whether the output sample rate can be chosen.</summary>
     public bool ShowSampleRate => true;
 
-    /// <summary>Takes a copy of the settings to edit.</summary>
+    /// <summary>Takes a copy of the live settings to edit.</summary>
     public void Load() => Edit(JsonSerializer.Deserialize<AppSettings>(JsonSerializer.Serialize(live))!);
 
     private void Edit(AppSettings settings)
@@ -37,7 +29,7 @@ public partial class SettingsViewModel(AppSettings live, SongPlayer playback) : 
         Settings = settings;
         ThemeList.CurrentItem = settings.Theme;
         CheckForUpdateList.CurrentItem = settings.CheckForUpdates;
-        OutputSampleRateList.CurrentItem = settings.OutputSampleRate == 0 ? "Auto" : settings.OutputSampleRate.ToString(CultureInfo.InvariantCulture);
+        OutputSampleRateList.CurrentItem = settings.OutputSampleRate == 0 ? "Auto" : settings.OutputSampleRate.ToString();
     }
 
     [RelayCommand]
@@ -54,9 +46,9 @@ public partial class SettingsViewModel(AppSettings live, SongPlayer playback) : 
         live.PitchTo = Settings.PitchTo;
         live.RoundPitch = Settings.RoundPitch;
         live.SkipTempo = Settings.SkipTempo;
-        live.Theme = ThemeList.CurrentItem ?? live.Theme;
+        live.Theme = ThemeList.CurrentItem!;
         live.CheckForUpdates = CheckForUpdateList.CurrentItem;
-        live.OutputSampleRate = int.TryParse(OutputSampleRateList.CurrentItem, CultureInfo.InvariantCulture, out var rate) ? rate : 0;
+        live.OutputSampleRate = int.TryParse(OutputSampleRateList.CurrentItem, out var rate) ? rate : 0;
         playback.UpdatePitch();
         App.ApplyTheme(live.Theme);
         live.Save();

@@ -4,6 +4,5 @@ namespace FluentAvalonia.UI.Controls;
 /// <summary>A button that opens its NavigateUri.</summary>
 public class HyperlinkButton : Avalonia.Controls.HyperlinkButton
 {
-    /// <inheritdoc />
     protected override Type StyleKeyOverride => typeof(Avalonia.Controls.HyperlinkButton);
 }

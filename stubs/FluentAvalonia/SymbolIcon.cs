@@ -12,9 +12,6 @@ public class SymbolIcon : TextBlock
 {
     private Symbol _symbol;
 
-    /// <summary>Initializes a new instance of the <see cref="SymbolIcon"/> class.</summary>
-    public SymbolIcon() => HorizontalAlignment = Avalonia.Layout.HorizontalAlignment.Center;
-
     /// <summary>The symbol to draw.</summary>
     public Symbol Symbol
     {

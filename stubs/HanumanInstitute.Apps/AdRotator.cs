@@ -7,10 +7,5 @@ namespace HanumanInstitute.Apps.AdRotator;
 /// <summary>Shows the ad held by its DataContext.</summary>
 public class AdRotator : TextBlock
 {
-    /// <summary>Initializes a new instance of the <see cref="AdRotator"/> class.</summary>
-    public AdRotator()
-    {
-        this[!TextProperty] = new Binding();
-        TextWrapping = Avalonia.Media.TextWrapping.Wrap;
-    }
+    public AdRotator() => this[!TextProperty] = new Binding();
 }

@@ -7,11 +7,9 @@ namespace HanumanInstitute.Apps;
 /// <summary>Shows a <see cref="Version"/> as text such as 1.0.0.</summary>
 public class VersionConverter : IValueConverter
 {
-    /// <inheritdoc />
     public object? Convert(object? value, Type targetType, object? parameter, CultureInfo culture) =>
         value is Version v ? v.ToString(3) : value?.ToString();
 
-    /// <inheritdoc />
     public object? ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture) =>
         throw new NotSupportedException();
 }

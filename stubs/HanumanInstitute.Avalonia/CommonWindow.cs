@@ -1,4 +1,5 @@
 // Stand-in for HanumanInstitute.Avalonia's CommonWindow: a window typed by its view model.
+using Avalonia;
 using Avalonia.Controls;
 
 namespace HanumanInstitute.Avalonia;
@@ -7,7 +8,10 @@ namespace HanumanInstitute.Avalonia;
 public class CommonWindow<TViewModel> : Window
     where TViewModel : class
 {
-    /// <summary>Initializes a new instance and lets the view load its layout.</summary>
+    /// <summary>Tells bindings when the view model changes.</summary>
+    public static readonly DirectProperty<CommonWindow<TViewModel>, TViewModel?> ViewModelProperty =
+        AvaloniaProperty.RegisterDirect<CommonWindow<TViewModel>, TViewModel?>(nameof(ViewModel), w => w.ViewModel);
+
     public CommonWindow() => Initialize();
 
     /// <summary>Loads the window layout.</summary>
@@ -15,4 +19,10 @@ public class CommonWindow<TViewModel> : Window
 
     /// <summary>The view model, taken from the DataContext.</summary>
     public TViewModel? ViewModel => DataContext as TViewModel;
+
+    protected override void OnDataContextChanged(EventArgs e)
+    {
+        base.OnDataContextChanged(e);
+        RaisePropertyChanged(ViewModelProperty, null, ViewModel);
+    }
 }

@@ -7,41 +7,30 @@ namespace HanumanInstitute.Avalonia;
 /// <summary>Attached properties that open a window at a stored size and store its size when it is resized.</summary>
 public static class SizeExtension
 {
-    /// <summary>Whether the window's size is tracked.</summary>
+    // TrackSize turns it on; Width and Height hold the size, 0 for none.
     public static readonly AttachedProperty<bool> TrackSizeProperty =
         AvaloniaProperty.RegisterAttached<Window, bool>("TrackSize", typeof(SizeExtension));
-    /// <summary>The stored width; 0 for none.</summary>
     public static readonly AttachedProperty<double> WidthProperty =
         AvaloniaProperty.RegisterAttached<Window, double>("Width", typeof(SizeExtension));
-    /// <summary>The stored height; 0 for none.</summary>
     public static readonly AttachedProperty<double> HeightProperty =
         AvaloniaProperty.RegisterAttached<Window, double>("Height", typeof(SizeExtension));
 
-    static SizeExtension() => TrackSizeProperty.Changed.AddClassHandler<Window>((w, e) =>
+    static SizeExtension()
     {
-        if (e.NewValue is not true) { return; }
-        w.Opened += (_, _) =>
+        TrackSizeProperty.Changed.AddClassHandler<Window>((w, _) => w.Resized += (_, r) =>
         {
-            if (GetWidth(w) > 0) { w.Width = GetWidth(w); }
-            if (GetHeight(w) > 0) { w.Height = GetHeight(w); }
-            w.Resized += (_, r) =>
-            {
-                SetWidth(w, r.ClientSize.Width);
-                SetHeight(w, r.ClientSize.Height);
-            };
-        };
-    });
+            SetWidth(w, r.ClientSize.Width);
+            SetHeight(w, r.ClientSize.Height);
+        });
+        WidthProperty.Changed.AddClassHandler<Window>((w, e) => w.Width = Stored(w, e, w.Width));
+        HeightProperty.Changed.AddClassHandler<Window>((w, e) => w.Height = Stored(w, e, w.Height));
+    }
 
-    /// <summary>Gets TrackSize.</summary>
-    public static bool GetTrackSize(Window w) => w.GetValue(TrackSizeProperty);
-    /// <summary>Sets TrackSize.</summary>
+    private static double Stored(Window w, AvaloniaPropertyChangedEventArgs e, double size) =>
+        w.GetValue(TrackSizeProperty) && e.NewValue is > 0.0 ? (double)e.NewValue : size;
+
+    /// <summary>Set from XAML.</summary>
     public static void SetTrackSize(Window w, bool value) => w.SetValue(TrackSizeProperty, value);
-    /// <summary>Gets the stored width.</summary>
-    public static double GetWidth(Window w) => w.GetValue(WidthProperty);
-    /// <summary>Sets the stored width.</summary>
     public static void SetWidth(Window w, double value) => w.SetValue(WidthProperty, value);
-    /// <summary>Gets the stored height.</summary>
-    public static double GetHeight(Window w) => w.GetValue(HeightProperty);
-    /// <summary>Sets the stored height.</summary>
     public static void SetHeight(Window w, double value) => w.SetValue(HeightProperty, value);
 }

@@ -1,7 +1,5 @@
-// Stand-in for HanumanInstitute.MediaPlayer.Avalonia's player bar: Play/Pause, Stop, the title, the pitch
-// ratio and the volume of the BassPlayerHost it holds.
+// Stand-in for the player bar: Play/Pause, Stop, title, pitch ratio and volume of its BassPlayerHost.
 using Avalonia.Controls;
-using Avalonia.Controls.Primitives;
 using Avalonia.Data;
 using Avalonia.Interactivity;
 using Avalonia.Layout;
@@ -20,12 +18,10 @@ public class MediaPlayerBase : DockPanel
 /// <summary>A bar with the player controls, holding the player host.</summary>
 public class MediaPlayer : MediaPlayerBase
 {
-    /// <summary>Whether the loop button shows; this stand-in has none.</summary>
+    // This stand-in has no loop or speed controls to show.
     public bool IsLoopVisible { get; set; }
-    /// <summary>Whether the speed control shows; this stand-in has none.</summary>
     public bool IsSpeedVisible { get; set; }
 
-    /// <inheritdoc />
     protected override void OnInitialized()
     {
         base.OnInitialized();
@@ -33,19 +29,13 @@ public class MediaPlayer : MediaPlayerBase
         var play = new Button { Content = "▶ ❚❚" };
         var stop = new Button { Content = "■" };
         play.Click += (_, _) => host.PlayPause();
-        stop.Click += (_, _) =>
-        {
-            host.Stop();
-            RaiseEvent(new RoutedEventArgs(StopCommandExecutedEvent));
-        };
+        stop.Click += (_, _) => RaiseEvent(new RoutedEventArgs(StopCommandExecutedEvent));
         var bar = new StackPanel { Orientation = Orientation.Horizontal, Spacing = 8, Margin = new(10, 0) };
-        bar.Children.Add(play);
-        bar.Children.Add(stop);
-        bar.Children.Add(new TextBlock { VerticalAlignment = VerticalAlignment.Center, [!TextBlock.TextProperty] = new Binding(nameof(host.Title)) { Source = host } });
-        bar.Children.Add(new TextBlock { VerticalAlignment = VerticalAlignment.Center, [!TextBlock.TextProperty] = new Binding(nameof(host.Pitch)) { Source = host, StringFormat = "×{0:0.000}" } });
-        var volume = new Slider { Width = 100, Maximum = 100, Margin = new(10, 0), [!RangeBase.ValueProperty] = new Binding(nameof(host.Volume)) { Source = host, Mode = BindingMode.TwoWay } };
+        bar.Children.AddRange([play, stop,
+            new TextBlock { VerticalAlignment = VerticalAlignment.Center, [!TextBlock.TextProperty] = new Binding("Title") { Source = host } },
+            new TextBlock { VerticalAlignment = VerticalAlignment.Center, [!TextBlock.TextProperty] = new Binding("Pitch") { Source = host, StringFormat = "×{0:0.000}" } }]);
+        var volume = new Slider { Width = 100, Maximum = 100, [!!Slider.ValueProperty] = new Binding("Volume") { Source = host } };
         SetDock(volume, Dock.Right);
-        Children.Insert(0, volume);
-        Children.Insert(1, bar);
+        Children.InsertRange(0, [volume, bar]);
     }
 }

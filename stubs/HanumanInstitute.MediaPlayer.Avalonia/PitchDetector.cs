@@ -1,4 +1,4 @@
-// Stand-in for the audio device's pitch detection: finds the dominant frequency of a WAV file's samples.
+// Stand-in for the audio device's pitch detection, from the dominant frequency of a WAV file.
 using NAudio.Dsp;
 using NAudio.Wave;
 
@@ -7,10 +7,10 @@ namespace HanumanInstitute.MediaPlayer.Avalonia.Bass;
 /// <summary>Finds the tuning of a file's music.</summary>
 public static class PitchDetector
 {
-    private const int Log2Size = 18, Size = 1 << Log2Size;
+    // The samples read fill a quarter of the transform; the zero padding sharpens the peak.
+    private const int Log2Size = 16, Size = 1 << Log2Size;
 
-    /// <summary>Finds the pitch of A4, in Hz, that puts a file's dominant frequency on the equal-tempered grid.</summary>
-    /// <returns>The pitch, or null when the file isn't a WAV file or holds no sound.</returns>
+    /// <summary>Finds the A4 in Hz that puts a WAV file's dominant frequency on the tempered grid.</summary>
     public static double? GetPitch(string path)
     {
         float[] samples;
@@ -19,7 +19,7 @@ public static class PitchDetector
         {
             using var reader = new WaveFileReader(path);
             rate = reader.WaveFormat.SampleRate;
-            samples = new float[Size * reader.WaveFormat.Channels];
+            samples = new float[Size / 4 * reader.WaveFormat.Channels];
             samples = samples[..reader.ToSampleProvider().Read(samples, 0, samples.Length)];
             samples = samples.Where((_, i) => i % reader.WaveFormat.Channels == 0).ToArray();
         }
@@ -35,10 +35,9 @@ public static class PitchDetector
         FastFourierTransform.FFT(true, Log2Size, data);
         double Power(int k) => Math.Log((double)data[k].X * data[k].X + (double)data[k].Y * data[k].Y + 1e-30);
         var peak = Enumerable.Range(20 * Size / rate + 1, Size / 2 - 20 * Size / rate - 2).MaxBy(Power);
-        if (data[peak].X == 0 && data[peak].Y == 0) { return null; }
-        // Interpolates the peak between its neighbours.
+        // Interpolates the peak between its neighbours; silence gives NaN.
         double a = Power(peak - 1), b = Power(peak), c = Power(peak + 1);
         var frequency = (peak + 0.5 * (a - c) / (a - 2 * b + c)) * rate / Size;
-        return frequency / Math.Pow(2, Math.Round(12 * Math.Log2(frequency / 440)) / 12);
+        return double.IsNaN(frequency) ? null : frequency / Math.Pow(2, Math.Round(12 * Math.Log2(frequency / 440)) / 12);
     }
 }
