@@ -10,19 +10,18 @@ namespace HanumanInstitute.Player432Hz.ViewModels;
 public partial class FilesListViewModel(SongPlayer player) : ObservableObject
 {
     private static readonly string[] AudioExtensions = [".mp3", ".wav", ".flac", ".ogg", ".m4a", ".aac", ".wma"];
-    private PlaylistViewModel? _playlist;
 
     public SelectableList<MusicFile> Files { get; } = new([]);
 
     /// <summary>The playlist listed; the list follows its folders.</summary>
     public PlaylistViewModel? Playlist
     {
-        get => _playlist;
+        get;
         set
         {
-            if (_playlist == value) { return; }
-            if (_playlist != null) { _playlist.Folders.CollectionChanged -= OnFoldersChanged; }
-            _playlist = value;
+            if (field == value) { return; }
+            if (field != null) { field.Folders.CollectionChanged -= OnFoldersChanged; }
+            field = value;
             if (value != null) { value.Folders.CollectionChanged += OnFoldersChanged; }
             OnFoldersChanged(null, null);
         }
@@ -31,9 +30,9 @@ public partial class FilesListViewModel(SongPlayer player) : ObservableObject
     private void OnFoldersChanged(object? sender, NotifyCollectionChangedEventArgs? e)
     {
         Files.Clear();
-        foreach (var folder in _playlist?.Folders.Where(Directory.Exists) ?? [])
+        foreach (var folder in Playlist?.Folders.Where(Directory.Exists) ?? [])
         {
-            foreach (var file in Directory.EnumerateFiles(folder, "*", SearchOption.AllDirectories).Order()
+            foreach (var file in Directory.EnumerateFiles(folder, "*", new EnumerationOptions { RecurseSubdirectories = true }).Order()
                 .Where(f => AudioExtensions.Contains(Path.GetExtension(f).ToLowerInvariant())))
             {
                 Files.Add(new MusicFile(file));

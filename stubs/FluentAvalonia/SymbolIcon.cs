@@ -10,15 +10,13 @@ public enum Symbol { Add, Remove, Setting, Checkmark }
 /// <summary>Shows a symbol as a glyph, with the text's FontSize and Foreground.</summary>
 public class SymbolIcon : TextBlock
 {
-    private Symbol _symbol;
-
     /// <summary>The symbol to draw.</summary>
     public Symbol Symbol
     {
-        get => _symbol;
+        get;
         set
         {
-            _symbol = value;
+            field = value;
             Text = value switch { Symbol.Add => "+", Symbol.Remove => "−", Symbol.Setting => "⚙", _ => "✓" };
         }
     }
