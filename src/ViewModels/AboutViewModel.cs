@@ -67,6 +67,7 @@ public partial class AboutViewModel(AppSettings settings, LicenseEngine licenseE
     {
         var days = (int)settings.CheckForUpdates;
         var due = days > 0 && DateTime.Now - settings.LastUpdateCheck >= TimeSpan.FromDays(days);
-        return due && await CheckForUpdatesAsync() || settings.ShowAtStartup;
+        // When About opens anyway, its own check runs.
+        return settings.ShowAtStartup || due && await CheckForUpdatesAsync();
     }
 }
