@@ -7,7 +7,7 @@ namespace HanumanInstitute.Player432Hz.Views {
     /// <summary>
     /// Represents the main UI window for this app.
     /// </summary>
-    /// <seealso cref="Avalonia.Controls.Window"/>
+    /// <seealso cref="global::Avalonia.Controls.Window"/>
     public partial class MainView : CommonWindow<MainViewModel> {
         
         /// <summary>

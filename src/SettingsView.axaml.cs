@@ -1,4 +1,3 @@
-using Avalonia.Controls;
 using Avalonia.Markup.Xaml;
 using HanumanInstitute.Avalonia;
 using HanumanInstitute.Player432Hz.ViewModels;
@@ -6,7 +5,7 @@ using HanumanInstitute.Player432Hz.ViewModels;
 namespace HanumanInstitute.Player432Hz.Views
 {
     /// <summary>
-    /// Interaction logic for SettingsView.xaml.
+    /// Interaction logic for SettingsView.axaml.
     /// </summary>
     public class SettingsView : CommonWindow<SettingsViewModel>
     {
