@@ -27,7 +27,7 @@ public static class SizeExtension
     }
 
     private static double Stored(Window w, AvaloniaPropertyChangedEventArgs e, double size) =>
-        w.GetValue(TrackSizeProperty) && e.NewValue is > 0.0 ? (double)e.NewValue : size;
+        w.GetValue(TrackSizeProperty) && e.NewValue is double stored and > 0 ? stored : size;
 
     /// <summary>Set from XAML.</summary>
     public static void SetTrackSize(Window w, bool value) => w.SetValue(TrackSizeProperty, value);
