@@ -8,7 +8,8 @@ namespace HanumanInstitute.Player432Hz.Models;
 public partial class AppSettings : ObservableObject
 {
     private static string FilePath => Path.Combine(
-        Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Player432Hz", "settings.json");
+        Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create),
+        "Player432Hz", "settings.json");
 
     [ObservableProperty] private double _width = 640;
     [ObservableProperty] private double _height = 420;
